@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Collectible : MonoBehaviour
+{
+    public float Item_Weight;
+}
