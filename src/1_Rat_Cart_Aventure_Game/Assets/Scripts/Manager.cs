@@ -123,6 +123,12 @@ public partial class Manager : MonoBehaviour
 
     }
 
+    void MainMenu()
+    {
+        PauseCanvas.SetActive(Pause);
+        Canvas_Gameplay.SetActive(!Pause);
+    }
+
     void OutroScene()
     {
        
