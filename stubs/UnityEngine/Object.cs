@@ -9,8 +9,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int count;
-        internal readonly int id = ++count;
         internal bool destroyed;
 
         public virtual string name { get; set; }
@@ -20,7 +18,7 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || !Alive(a) && !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => base.Equals(o);
-        public override int GetHashCode() => id;
+        public override int GetHashCode() => base.GetHashCode();
 
         // Carried out at the end of the frame.
         public static void Destroy(Object obj)

@@ -170,21 +170,23 @@ namespace UnityEngine
                 }
             }
 
+            // The scene keeps its order, so a pair is named the same way in every step.
             var nowTriggers = new HashSet<(Collider, Collider)>();
             var nowContacts = new HashSet<(Collider, Collider)>();
+            var bounds = colliders.Select(c => c.Bounds()).ToList();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    var a = colliders[i].id < colliders[j].id ? colliders[i] : colliders[j];
-                    var b = a == colliders[i] ? colliders[j] : colliders[i];
+                    var a = colliders[i];
+                    var b = colliders[j];
                     if (a.attachedRigidbody == b.attachedRigidbody)
                     {
                         continue;
                     }
                     bool trigger = a.isTrigger || b.isTrigger;
                     float tolerance = trigger ? 0 : 0.01f;
-                    if (Enumerable.Range(0, 3).All(k => Overlap(a.Bounds(), b.Bounds(), k) > -tolerance))
+                    if (Enumerable.Range(0, 3).All(k => Overlap(bounds[i], bounds[j], k) > -tolerance))
                     {
                         (trigger ? nowTriggers : nowContacts).Add((a, b));
                     }
