@@ -143,7 +143,8 @@ namespace UnityEngine
         internal static void Step()
         {
             var colliders = Engine.All<Collider>().Where(c => c.enabled).ToList();
-            var walls = colliders.Where(c => !c.isTrigger && c.attachedRigidbody is null).ToList();
+            var bodies = colliders.Select(c => c.attachedRigidbody).ToList();
+            var walls = colliders.Where((c, i) => !c.isTrigger && bodies[i] is null).Select(c => c.Bounds()).ToList();
             foreach (var body in Engine.All<Rigidbody>())
             {
                 if (body.useGravity)
@@ -151,12 +152,11 @@ namespace UnityEngine
                     body.velocity += gravity * Time.deltaTime;
                 }
                 body.transform.position += body.velocity * Time.deltaTime;
-                foreach (var own in colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body))
+                foreach (var own in colliders.Where((c, i) => !c.isTrigger && bodies[i] == body))
                 {
-                    foreach (var wall in walls)
+                    foreach (var b in walls)
                     {
                         var a = own.Bounds();
-                        var b = wall.Bounds();
                         var overlaps = Enumerable.Range(0, 3).Select(i => Overlap(a, b, i)).ToArray();
                         if (overlaps.Min() > 0)
                         {
@@ -180,7 +180,7 @@ namespace UnityEngine
                 {
                     var a = colliders[i];
                     var b = colliders[j];
-                    if (a.attachedRigidbody == b.attachedRigidbody)
+                    if (bodies[i] == bodies[j])
                     {
                         continue;
                     }
