@@ -118,6 +118,7 @@ public class LevelTests
         Assert.Equal(5.8f, camera.position.y, 2);
         Assert.Equal(-10, camera.position.z, 2);
         Assert.True(camera.rotation.x > 0.1f);
+        Assert.InRange(camera.rotation.eulerAngles.x, 20, 30);
 
         level = new Level();
         camera = level.Manager.transform;

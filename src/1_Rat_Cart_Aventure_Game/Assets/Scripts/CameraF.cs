@@ -22,7 +22,7 @@ public class CameraF : MonoBehaviour
         }
         else
         {
-            Cam_Rot.x = 30.0f;
+            Cam_Rot = Quaternion.Euler(30.0f, Cam_Rot.eulerAngles.y, Cam_Rot.eulerAngles.z);
             Offset.y = 5;
             Camera.main.orthographic = false;
         }

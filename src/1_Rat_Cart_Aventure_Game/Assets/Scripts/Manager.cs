@@ -29,7 +29,7 @@ public partial class Manager : MonoBehaviour
     public GameObject Debuger;
 
     public Transform SpawnPoint;
-    bool Pause, outroload;
+    bool Pause, outroload, PausePressed;
 
     public GameObject Player;
     public GameObject PauseCanvas;
@@ -42,6 +42,14 @@ public partial class Manager : MonoBehaviour
         Application.targetFrameRate = 30;
 
         timer = Time_Goal;
+    }
+
+    private void Update()
+    {
+        if (Input.GetButtonDown(PauseButton))
+        {
+            PausePressed = true;
+        }
     }
 
     private void FixedUpdate()
@@ -58,8 +66,9 @@ public partial class Manager : MonoBehaviour
             }
         }
 
-        if (Input.GetButtonDown(PauseButton))
+        if (PausePressed)
         {
+            PausePressed = false;
             Pause = !Pause;
 
             MainMenu();
@@ -101,6 +110,7 @@ public partial class Manager : MonoBehaviour
               
                 if (!outroload)
                 {
+                    outroload = true;
                     OutroScene();
                 }
 
