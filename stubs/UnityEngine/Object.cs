@@ -83,7 +83,6 @@ namespace UnityEngine
         public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !prefab && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 

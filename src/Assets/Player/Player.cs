@@ -748,7 +748,7 @@ public class Player : MonoBehaviour {
                 }
                 else
                 {
-                    MoveRotation.eulerAngles = new Vector3(MoveRotation.eulerAngles.x, Mathf.Atan2(Input.GetAxis(Analog_X), Input.GetAxis(Analog_Y)) * 57.29578f, MoveRotation.eulerAngles.z);
+                    MoveRotation.eulerAngles = new Vector3(MoveRotation.eulerAngles.x, Mathf.Atan2(Input.GetAxis(Analog_X), Input.GetAxis(Analog_Y)) * Mathf.Rad2Deg, MoveRotation.eulerAngles.z);
                 }
             }
             else

@@ -76,7 +76,7 @@ public partial class Manager : MonoBehaviour
         
         if (Mode == 2)
         {
-            if (Canvas_Gameplay.gameObject.activeSelf)
+            if (Canvas_Gameplay.activeSelf)
             {
                 Begin = true;
             }

@@ -8,7 +8,7 @@ public class MovingPlatform : MonoBehaviour
     {
         if(Player == null)
         {
-            Player = GameObject.Find("Onko").gameObject;
+            Player = GameObject.Find("Onko");
         }
     }
 
