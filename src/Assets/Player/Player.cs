@@ -280,7 +280,6 @@ public class Player : MonoBehaviour {
         Br.y = 0;
 
         RaycastHit hit;
-        Ray groundRay = new Ray(transform.position, Vector3.up);
 
         if (Physics.Raycast(transform.position + Fl, Vector3.up, out hit, PlayerHeight + 0.1f) || Physics.Raycast(transform.position + Fr, Vector3.up, out hit, PlayerHeight + 0.1f) || Physics.Raycast(transform.position + Bl, Vector3.up, out hit, PlayerHeight + 0.1f) || Physics.Raycast(transform.position + Br, Vector3.up, out hit, PlayerHeight + 0.1f))
         {
@@ -315,7 +314,6 @@ public class Player : MonoBehaviour {
         Br.y = 0;
 
         RaycastHit hit;
-        Ray groundRay = new Ray(transform.position, Vector3.up);
 
         if (Physics.Raycast(transform.position + Fl, Vector3.up, out hit, BackPackCol.GetComponent<SphereCollider>().radius) ||
             Physics.Raycast(transform.position + Fl, -Vector3.up, out hit, BackPackCol.GetComponent<SphereCollider>().radius) ||
@@ -455,10 +453,8 @@ public class Player : MonoBehaviour {
     void Effects()
     {
         
-        ParticleSystem Smoke = RunningSmoke;
-        ParticleSystem WallSmoke = StompSmoke;
-        ParticleSystem.EmissionModule EMission = Smoke.emission;
-        ParticleSystem.MainModule MainSettings = Smoke.main;
+        ParticleSystem.EmissionModule EMission = RunningSmoke.emission;
+        ParticleSystem.MainModule MainSettings = RunningSmoke.main;
 
         if (!roll)
         {
@@ -484,15 +480,15 @@ public class Player : MonoBehaviour {
                 }
                 if (Stomp == true)
                 {
-                    if (WallSmoke.time == 0)
+                    if (StompSmoke.time == 0)
                     {
-                        WallSmoke.Play();
+                        StompSmoke.Play();
                     }
                 }
                 else
                 {
-                    WallSmoke.time = 0;
-                    WallSmoke.Stop();
+                    StompSmoke.time = 0;
+                    StompSmoke.Stop();
                 }
             }
             else
@@ -504,8 +500,6 @@ public class Player : MonoBehaviour {
         {
             EMission.enabled = false;
         }
-        StompSmoke = WallSmoke;
-        RunningSmoke = Smoke;
     }
 
     void AnimationR()
@@ -704,11 +698,7 @@ public class Player : MonoBehaviour {
 
     void Rolling()
     {
-        float MovementSpeedRestriction = 1 + weight / 100f;
-
         Vector3 MoveVector = PlayerPhysics.velocity;
-        Quaternion MoveRotation = transform.rotation;
-        float Extra_Jump = 0;
 
         //Rolling Code
         Vector2 move = new Vector2(Input.GetAxis(Analog_X), -Input.GetAxis(Analog_Y));

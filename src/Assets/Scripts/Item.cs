@@ -12,8 +12,6 @@ public class Item : MonoBehaviour
     {
         if (Col.gameObject.tag == "Player")
         {
-            ParticleSystem Pss = ParticleS;
-
             if (Col.gameObject.GetComponent<Player>().Interact && Col.gameObject.GetComponent<Player>().Interact_Object == gameObject)
             {
                 if (!hitt)
@@ -23,7 +21,7 @@ public class Item : MonoBehaviour
 
                     if (Breakable)
                     {
-                        Pss.Play();
+                        ParticleS.Play();
                         GetComponent<Animator>().Play("Brick_Break");
                         Destroy(GetComponent<BoxCollider>());
                     }
@@ -46,7 +44,7 @@ public class Item : MonoBehaviour
                     if (Breakable)
                     {
 
-                        Pss.Play();
+                        ParticleS.Play();
                         GetComponent<Animator>().Play("Brick_Break");
                         Destroy(GetComponent<BoxCollider>());
                     }
@@ -60,14 +58,12 @@ public class Item : MonoBehaviour
                 }
             }
 
-            ParticleS = Pss;
         }
     }
 
     void OnMouseDown()
     {
-            ParticleSystem Pss = ParticleS;
-            Pss.Play();
+            ParticleS.Play();
             GetComponent<Animator>().Play("Brick_Break");
             Destroy(GetComponent<BoxCollider>());
 

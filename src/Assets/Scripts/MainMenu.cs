@@ -48,12 +48,9 @@ public class MainMenu : MonoBehaviour
             yield return null;
         }
 
-        int count = 0;
-
         foreach (GameObject Menu in Menus)
         {
-            count++;
-            Menus[count-1].SetActive(false);
+            Menu.SetActive(false);
         }
 
         Menus[id].SetActive(true);
